@@ -62,6 +62,7 @@ public class AI : MonoBehaviour
         if (tempNode != null) return;
         tempPos = transform.position;
         myTr = transform;
+        trTrain4 = GameObject.Find("Train4").transform;
         exit = false;
         //Finds the starting node
         if (tempNode == null) curNode = FindStartNode();

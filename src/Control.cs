@@ -68,6 +68,8 @@ public class Control : MonoBehaviour
 		start = true;
 		ScoreText.GetComponent<Text>().text = gameObject.GetComponent<Game_Manager> ().playerInfo.Score.ToString();
 		startPos = GameObject.Find("start").transform;
+		Gaz = GameObject.Find("gaz_btn").GetComponent<RCCUIController>();
+		Tormoz = GameObject.Find("tormoz_btn").GetComponent<RCCUIController>();
 		Player.transform.position = new Vector3(startPos.position.x, Player.transform.position.y, startPos.position.z);
 		i_radio = 0;
 		ugon.SetActive (false);

@@ -30,6 +30,7 @@ public class end_mission2 : MonoBehaviour {
 			// These keys are the ones the level menu reads back on start.
 			PlayerPrefs.SetInt ("LevelCurrent", game_manager.playerInfo.LevelCurrent);
 			PlayerPrefs.SetInt ("LevelEnded", game_manager.playerInfo.LevelEnded);
+			PlayerPrefs.SetInt ("Score", game_manager.playerInfo.Score);
 			PlayerPrefs.Save ();
 
 			GBNHZshow.Instance.ShowNow ();

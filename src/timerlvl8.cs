@@ -49,6 +49,9 @@ public class timerlvl8 : MonoBehaviour {
 				if (game_manager.playerInfo.LevelCurrent > game_manager.playerInfo.LevelEnded) {
 					game_manager.playerInfo.LevelEnded = game_manager.playerInfo.LevelCurrent;
 				}
+				PlayerPrefs.SetInt ("LevelCurrent", game_manager.playerInfo.LevelCurrent);
+				PlayerPrefs.SetInt ("LevelEnded", game_manager.playerInfo.LevelEnded);
+				PlayerPrefs.Save ();
 				GBNHZshow.Instance.ShowNow ();
 			}
 		}

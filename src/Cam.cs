@@ -1,0 +1,23 @@
+using UnityEngine;
+
+/// <summary>
+/// The camera rig that Control points at a view. With Switch on it eases after the target (the
+/// chase views); with Switch off it takes the target's position and rotation at once.
+/// </summary>
+public class Cam : MonoBehaviour
+{
+	public Transform target;
+	public bool Switch;
+	public float smooth = 5f;
+
+	void LateUpdate()
+	{
+		if (Switch) {
+			transform.position = Vector3.Lerp (transform.position, target.position, smooth * Time.deltaTime);
+			transform.rotation = Quaternion.Slerp (transform.rotation, target.rotation, smooth * Time.deltaTime);
+		} else {
+			transform.position = target.position;
+			transform.rotation = target.rotation;
+		}
+	}
+}
