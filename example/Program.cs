@@ -136,7 +136,7 @@ public static class Play
 	{
 		if (value is Array array) return "[" + string.Join(", ", array.Cast<object>().Select(Value)) + "]";
 		if (value is UnityEngine.Object obj) return obj == null ? "null" : obj.name;
-		if (value != null && value.GetType().IsValueType && value.GetType().Namespace == null)
+		if (value != null && value.GetType().IsValueType && !(value is Enum) && value.GetType().Namespace == null)
 			return "{" + string.Join(", ", value.GetType().GetFields().Select(f => f.Name + " = " + f.GetValue(value))) + "}";
 		return value?.ToString() ?? "null";
 	}

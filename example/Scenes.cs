@@ -129,7 +129,7 @@ public static class Scenes
 		control.end_menu = Make("end_menu", gui);
 		Make("Busted", control.end_menu, 1000);
 		Make("Fail", control.end_menu, 1000, 200);
-		control.win_menu = Hidden(Make("win_menu", gui));
+		control.win_menu = Make("win_menu", gui);
 		Make("Win", control.win_menu, 1000);
 		control.pause_menu = Make("pause_menu", gui);
 		GameObject fader = Make("ScreenFader", gui);

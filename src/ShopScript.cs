@@ -63,7 +63,7 @@ public class ShopScript : MonoBehaviour
                 antiRadarBuyBtn.SetActive(false);
             }
             // 125.4 seconds left shows as "02:05".
-            antiRadarTimerText.text = string.Format("Available through {0:00}:{1:00}", (int)(antiRadarTimer / 60), antiRadarTimer - 60 * (int)(antiRadarTimer / 60));
+            antiRadarTimerText.text = string.Format("Available through {0:00}:{1:00}", (int)(antiRadarTimer / 60), (int)(antiRadarTimer - 60 * (int)(antiRadarTimer / 60)));
         }
         else
         {
