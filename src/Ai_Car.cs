@@ -9,7 +9,6 @@ public class Ai_Car : MonoBehaviour
 	public Res_Car res_Car;
 	public int i;
 	public Vector3 target;
-	public float speed = 8f;
 
 	void FixedUpdate()
 	{
@@ -25,6 +24,6 @@ public class Ai_Car : MonoBehaviour
 			return;
 		}
 		transform.rotation = Quaternion.LookRotation (direction);
-		transform.Translate (Vector3.forward * speed * Time.deltaTime);
+		transform.Translate (Vector3.forward * 8f * Time.deltaTime);
 	}
 }

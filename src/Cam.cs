@@ -8,13 +8,12 @@ public class Cam : MonoBehaviour
 {
 	public Transform target;
 	public bool Switch;
-	public float smooth = 5f;
 
 	void LateUpdate()
 	{
 		if (Switch) {
-			transform.position = Vector3.Lerp (transform.position, target.position, smooth * Time.deltaTime);
-			transform.rotation = Quaternion.Slerp (transform.rotation, target.rotation, smooth * Time.deltaTime);
+			transform.position = Vector3.Lerp (transform.position, target.position, 5f * Time.deltaTime);
+			transform.rotation = Quaternion.Slerp (transform.rotation, target.rotation, 5f * Time.deltaTime);
 		} else {
 			transform.position = target.position;
 			transform.rotation = target.rotation;

@@ -9,16 +9,15 @@ public class ScreenFader : MonoBehaviour
 {
 	public enum FadeState { None, In, InEnd }
 	public FadeState fadeState;
-	public float fadeSpeed = 1f;
 
 	void Update()
 	{
 		if (fadeState == FadeState.In) {
 			Image image = GetComponent<Image> ();
 			Color color = image.color;
-			color.a = Mathf.Clamp (color.a + fadeSpeed * Time.deltaTime, 0f, 1f);
+			color.a = Mathf.Clamp (color.a + Time.deltaTime, 0f, 1f);
 			image.color = color;
-			if (color.a >= 0.999f) {
+			if (color.a >= 1f) {
 				fadeState = FadeState.InEnd;
 			}
 		}

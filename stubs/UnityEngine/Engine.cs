@@ -204,7 +204,7 @@ namespace UnityEngine
 			return copies;
 		}
 
-		internal static List<Collider> Colliders() => Live().SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled).ToList();
+		internal static List<Collider> Colliders() => Live().SelectMany(g => g.components.OfType<Collider>()).ToList();
 
 		static Transform Root(Transform transform) => transform.parent == null ? transform : Root(transform.parent);
 
@@ -378,7 +378,6 @@ namespace UnityEngine
 	public static class Screen
 	{
 		public static int width => 800;
-		public static int height => 600;
 	}
 
 	public static class GUI

@@ -219,7 +219,6 @@ namespace UnityEngine
 	{
 		public Vector3 size = new Vector3(1, 1, 1);
 		public bool isTrigger;
-		public bool enabled = true;
 	}
 
 	public class Collision
