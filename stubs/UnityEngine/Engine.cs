@@ -143,17 +143,22 @@ namespace UnityEngine
 		static void Remove(Object obj)
 		{
 			if (obj.destroyed) return;
-			obj.destroyed = true;
 			if (obj is Component component) {
+				obj.destroyed = true;
 				component.gameObject.components.Remove(component);
 				return;
 			}
 			GameObject gameObject = (GameObject)obj;
 			if (gameObject.activeInHierarchy) gameObject.Disabled(true);
 			gameObject.transform.parent?.children.Remove(gameObject.transform);
-			foreach (Transform child in gameObject.transform.children.ToList()) Remove(child.gameObject);
-			foreach (Component part in gameObject.components) part.destroyed = true;
+			Forget(gameObject);
+		}
+
+		static void Forget(GameObject gameObject)
+		{
+			foreach (Object part in gameObject.components.Append<Object>(gameObject)) part.destroyed = true;
 			objects.Remove(gameObject);
+			foreach (Transform child in gameObject.transform.children) Forget(child.gameObject);
 		}
 
 		/// <summary>
