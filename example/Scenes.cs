@@ -74,7 +74,6 @@ public static class Scenes
 		menu.MainMenu = Make("MainMenu");
 		menu.LevelMenu = Make("LevelMenu");
 		menu.playerInfo.LevelMax = 15;
-		menu.star = new Sprite[0];
 		menu.lvlButton = new GameObject[15];
 		menu.lvlButtonback = new GameObject[15];
 		for (int i = 0; i < 15; i++) {

@@ -52,8 +52,7 @@ namespace UnityEngine
 				return;
 			}
 			foreach (GameObject root in objects.Where(g => g.transform.parent == null && g.activeSelf).ToList()) root.Disabled(true);
-			foreach (Object obj in objects.SelectMany(g => g.components.Append<Object>(g))) obj.destroyed = true;
-			objects.Clear();
+			foreach (GameObject root in objects.Where(g => g.transform.parent == null).ToList()) Forget(root);
 			routines.Clear();
 			touching.Clear();
 			doomed.Clear();
