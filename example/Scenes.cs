@@ -225,6 +225,8 @@ public static class Scenes
 		shop.maxSpeedPerLvl = 10;
 		shop.startSteer = 30;
 		shop.steerPerLvl = 5;
+		shop.startAcceleration = 20;
+		shop.accelerationPerLvl = 4;
 
 		ShowHideBtn buttons = Make("ShowHideBtn").AddComponent<ShowHideBtn>();
 		buttons.g1 = control.kppD_btn;

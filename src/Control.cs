@@ -127,9 +127,8 @@ public class Control : MonoBehaviour
                     RaycastHit hit;
                     Ray ray = GUICam.ScreenPointToRay(new Vector3(touch.position.x, touch.position.y, -100));
 
-                    Physics.Raycast(ray, out hit);
+                    if (!Physics.Raycast(ray, out hit)) continue;
 
-                    // hit.collider is read even when the ray hits nothing.
                     if (hit.collider.name == "move_btn")
                     {
                         // Touch point is offset by (-5, +2) to centre it on the stick, then
@@ -193,6 +192,7 @@ public class Control : MonoBehaviour
 					player_detected.transform.localEulerAngles = Vector3.zero;
 					by_auto_btn.SetActive (false);
 					radio_source.GetComponent<AudioSource> ().Stop ();
+					radiob = false;
 					car_body.GetComponent<MeshRenderer> ().enabled = true;
 					car_salon.SetActive (false);
 					// 6 is an on-foot view index, so the next on-foot camera press wraps it back
@@ -224,6 +224,7 @@ public class Control : MonoBehaviour
 					player_detected.transform.localEulerAngles = Vector3.zero;
 					by_auto_btn.SetActive (false);
 					radio_source.GetComponent<AudioSource> ().Stop ();
+					radiob = false;
 					car_body.GetComponent<MeshRenderer> ().enabled = true;
 					car_salon.SetActive (false);
 					cam = 6;
@@ -644,6 +645,7 @@ public class Control : MonoBehaviour
 		player_detected.transform.localEulerAngles = Vector3.zero;
 		by_auto_btn.SetActive (false);
 		radio_source.GetComponent<AudioSource> ().Stop ();
+		radiob = false;
 		car_body.GetComponent<MeshRenderer> ().enabled = true;
 		car_salon.SetActive (false);
 		cam = 6;

@@ -30,6 +30,7 @@ public class Move_player : MonoBehaviour
 		joy.x = pos.x;
 		joy.y = pos.y;
 		if (control.by_auto_btn.activeSelf == false) {
+			if (controller.isGrounded) vSpeed = 0;
 			// The ±0.5 walk and ±0.25 turn dead zones let small stick drift keep the idle
 			// animation.
 			if (joy.x == 0 && joy.y == 0) {
@@ -39,8 +40,8 @@ public class Move_player : MonoBehaviour
 				// Speed scales with the square of the stick value: y = 0.75 gives 5 * 0.5625 ≈ 2.8
 				// units/s.
 				Vector3 moveDirection = transform.forward * speed * joy.y* joy.y;
-				// vSpeed only ever decreases and is never reset on landing, so the downward pull
-				// grows while walking.
+				// vSpeed is reset while grounded (above), so the downward pull grows only in a
+				// fall.
 				vSpeed -= gravity * Time.deltaTime;
 				moveDirection.y = vSpeed;
 				controller.Move(moveDirection * Time.deltaTime);

@@ -107,6 +107,7 @@ public class ShopScript : MonoBehaviour
         {
             carsControl[i].maxspeed = (int)(startMaxSpeed + maxSpeedPerLvl * Global.maxSpeedSlider);
             carsControl[i].steeringWheelMaximumsteerAngle = (int)(startSteer + steerPerLvl * Global.controlSlider);
+            carsControl[i].acceleration = (int)(startAcceleration + accelerationPerLvl * Global.accelerationSlider);
         }
     }
 

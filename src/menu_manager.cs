@@ -22,13 +22,13 @@ public class menu_manager : MonoBehaviour {
 	public GameObject[] lvlButtonback;
 	public GameObject textLoading;
 
-	int adscount;
+	static int adscount;
 
 
 	void Start()
 	{
-		// An ad shows when the counter is odd. Since it starts at zero per instance, the first
-		// Start counts 1.
+		// An ad shows when the counter is odd. It is kept across menu loads, so the first Start
+		// shows one and later ones alternate.
 		adscount++;
 		if (adscount % 2 == 1) {
 			GBNHZshow.Instance.ShowNow ();

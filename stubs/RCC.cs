@@ -6,6 +6,7 @@ public class RCCCarControllerV2 : MonoBehaviour
 {
 	public float maxspeed;
 	public float steeringWheelMaximumsteerAngle;
+	public float acceleration;
 }
 
 public class RCCUIController : MonoBehaviour

@@ -98,6 +98,11 @@ public class LevelTests
 		Play.Touch("tormoz_btn", TouchPhase.Began);
 		Assert.True(control.brake && Game.Get<RCCUIController>("tormoz_btn").pressing);
 		Assert.Equal(0, control.accel);
+		// A touch that hits nothing leaves the other touches working.
+		Vector3 gas = Game.Find("gaz_btn").transform.position;
+		Input.touches = new[] { new Touch { position = new Vector2(5000, 5000) }, new Touch { position = new Vector2(gas.x, gas.y) } };
+		Engine.Frame();
+		Assert.Equal(control.Add_accel, control.accel);
 	}
 
 	[Fact]
@@ -374,15 +379,15 @@ public class LevelTests
 	public void BuyingUpgradesPaysRaisesTheirLevelsAndAppliesThem()
 	{
 		Game.Fresh("level1", ("Score", 950));
-		Game.Run("send Shop GiveMeMoney 50", "send Shop BuyUP 0", "send Shop BuyUP 1", "send Shop BuyUP 2", "send Shop BuyUP 3");
-		Assert.Equal(600, PlayerPrefs.GetInt("Score"));
+		Game.Run("send Shop GiveMeMoney 50", "send Shop BuyUP 0", "send Shop BuyUP 1", "send Shop BuyUP 2", "send Shop BuyUP 3", "send Shop BuyUP 4");
+		Assert.Equal(500, PlayerPrefs.GetInt("Score"));
 		Assert.Equal(1, Game.Get<Slider>("slider0").value);
 		Assert.Equal("126", Game.Get<Text>("cost0").text);
 		Assert.Equal(15, Game.Get<Death_player>("player_body").healthMax);
 		Assert.Equal(15, Game.Get<Damage_car>("red_car").healthMax);
 		RCCCarControllerV2 car = Game.Get<RCCCarControllerV2>("red_car");
-		Assert.Equal((110f, 35f), (car.maxspeed, car.steeringWheelMaximumsteerAngle));
-		Assert.Contains("[analytics] BuyUP = 3", Game.Output);
+		Assert.Equal((110f, 35f, 24f), (car.maxspeed, car.steeringWheelMaximumsteerAngle, car.acceleration));
+		Assert.Contains("[analytics] BuyUP = 4", Game.Output);
 	}
 
 	[Fact]
