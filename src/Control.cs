@@ -127,7 +127,10 @@ public class Control : MonoBehaviour
                     RaycastHit hit;
                     Ray ray = GUICam.ScreenPointToRay(new Vector3(touch.position.x, touch.position.y, -100));
 
-                    if (!Physics.Raycast(ray, out hit)) continue;
+                    if (!Physics.Raycast(ray, out hit))
+                    {
+                        continue;
+                    }
 
                     if (hit.collider.name == "move_btn")
                     {

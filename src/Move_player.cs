@@ -30,7 +30,9 @@ public class Move_player : MonoBehaviour
 		joy.x = pos.x;
 		joy.y = pos.y;
 		if (control.by_auto_btn.activeSelf == false) {
-			if (controller.isGrounded) vSpeed = 0;
+			if (controller.isGrounded) {
+				vSpeed = 0;
+			}
 			// The ±0.5 walk and ±0.25 turn dead zones let small stick drift keep the idle
 			// animation.
 			if (joy.x == 0 && joy.y == 0) {

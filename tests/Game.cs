@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -30,7 +31,7 @@ static class Game
 		UI.butt = 0;
 		Global.lvl = 0;
 		Global.antiradar = false;
-		typeof(menu_manager).GetField("adscount", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, 0);
+		typeof(menu_manager).GetField("adscount", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
 		UnityEngine.Random.InitState(1);
 		Console.SetOut(output = new StringWriter());
 		Play.Run("load " + scene);
