@@ -16,8 +16,8 @@ public class Res_Car : MonoBehaviour
     private float lifeDistance = 20;
     private void Start()
     {
-        this.cop = 0;
-        this.lifeDistance = 25;
+        cop = 0;
+        lifeDistance = 25;
         timer = 0;
         for (int i = 0; i < car.Length; i++)
         {
@@ -40,7 +40,6 @@ public class Res_Car : MonoBehaviour
             }
             // Destroy is deferred to the end of the frame, so this fresh list can still hold the
             // cars just destroyed.
-            aicaars = null;
             aicaars = GameObject.FindGameObjectsWithTag("tagcar");
         }
         else
@@ -57,11 +56,10 @@ public class Res_Car : MonoBehaviour
             float distance = direction.magnitude;
             // Cars only appear at points more than 25 units from this object, the value set in
             // Start.
-            if (distance > this.lifeDistance)
+            if (distance > lifeDistance)
             {
-                aicaars = null;
                 aicaars = GameObject.FindGameObjectsWithTag("tagcar");
-                if (aicaars.Length < this.maxaicars)
+                if (aicaars.Length < maxaicars)
                 {
                     bCreate = true;
                     // No spawn if any car is within 10 units of the point. Pushing i past Length
@@ -78,21 +76,21 @@ public class Res_Car : MonoBehaviour
                     {
                         // The integer Random.Range(1, 8) gives 1 to 7, so the prefab is Car_Ai1 to
                         // Car_Ai7.
-                        int num = (int)Mathf.Round((float)Random.Range(1, 8));
-                        if (num > 6)
+                        int model = Random.Range(1, 8);
+                        if (model > 6)
                         {
-                            num = 7;
+                            model = 7;
                         }
-                        GameObject gameObject2 = (GameObject)Instantiate((GameObject)Resources.Load("Car/Car_Ai" + num, typeof(GameObject)));
-                        gameObject2.name = ("Car_player1");
-                        gameObject2.transform.position = new Vector3(Random.Range(col.transform.position.x - 0.5f, col.transform.position.x + 0.5f), transform.position.y,Random.Range(col.transform.position.z - 0.5f, col.transform.position.z + 0.5f));
-                        gameObject2.transform.eulerAngles = new Vector3(0f, Random.Range(0f, 360f),0f);
-                        Point_car component = col.gameObject.GetComponent<Point_car>();
-                        Ai_Car component2 = gameObject2.GetComponent<Ai_Car>();
-                        component2.res_Car = gameObject.GetComponent<Res_Car>();
+                        GameObject newCar = (GameObject)Instantiate(Resources.Load("Car/Car_Ai" + model, typeof(GameObject)));
+                        newCar.name = "Car_player1";
+                        newCar.transform.position = new Vector3(Random.Range(col.transform.position.x - 0.5f, col.transform.position.x + 0.5f), transform.position.y,Random.Range(col.transform.position.z - 0.5f, col.transform.position.z + 0.5f));
+                        newCar.transform.eulerAngles = new Vector3(0f, Random.Range(0f, 360f),0f);
+                        Point_car point = col.gameObject.GetComponent<Point_car>();
+                        Ai_Car ai_Car = newCar.GetComponent<Ai_Car>();
+                        ai_Car.res_Car = gameObject.GetComponent<Res_Car>();
                         // The index is the car count before this spawn.
-                        component2.i = aicaars.Length;
-                        component2.target = new Vector3(component.next.transform.position.x, transform.position.y, component.next.transform.position.z);
+                        ai_Car.i = aicaars.Length;
+                        ai_Car.target = new Vector3(point.next.transform.position.x, transform.position.y, point.next.transform.position.z);
                     }
                 }
             }

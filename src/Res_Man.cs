@@ -10,7 +10,7 @@ public class Res_Man : MonoBehaviour
     private float lifeDistance = 10;
     private void Start()
     {
-        this.lifeDistance = 10f;
+        lifeDistance = 10f;
         timer = 0;
         for (int i = 0; i < man.Length; i++)
         {
@@ -46,14 +46,14 @@ public class Res_Man : MonoBehaviour
                     {
                         // The integer Random.Range(1, 4) gives 1 to 3, so the prefab is Ai1 to
                         // Ai3.
-                        int num = (int)Mathf.Round((float)Random.Range(1, 4));
-                        GameObject gameObject2 = (GameObject)Instantiate((GameObject)Resources.Load("Man/Ai" + num, typeof(GameObject)));
-                        gameObject2.name = ("ai_man");
-                        gameObject2.transform.position = new Vector3(Random.Range(other.transform.position.x - 1, other.transform.position.x + 1), transform.position.y, Random.Range(other.transform.position.z - 1, other.transform.position.z + 1));
-                        gameObject2.transform.eulerAngles = new Vector3(0f, Random.Range(0f, 360f), 0f);
-                        Ai_Man component = gameObject2.GetComponent<Ai_Man>();
-                        component.res_Man = gameObject.GetComponent<Res_Man>();
-                        component.i = i;
+                        int model = Random.Range(1, 4);
+                        GameObject newMan = (GameObject)Instantiate(Resources.Load("Man/Ai" + model, typeof(GameObject)));
+                        newMan.name = "ai_man";
+                        newMan.transform.position = new Vector3(Random.Range(other.transform.position.x - 1, other.transform.position.x + 1), transform.position.y, Random.Range(other.transform.position.z - 1, other.transform.position.z + 1));
+                        newMan.transform.eulerAngles = new Vector3(0f, Random.Range(0f, 360f), 0f);
+                        Ai_Man ai_Man = newMan.GetComponent<Ai_Man>();
+                        ai_Man.res_Man = gameObject.GetComponent<Res_Man>();
+                        ai_Man.i = i;
                         man[i] = 1;
                         break;
                     }
