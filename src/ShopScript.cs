@@ -46,7 +46,7 @@ public class ShopScript : MonoBehaviour
         carsControl = FindObjectsOfType<RCCCarControllerV2>();
         scoreText.text = PlayerPrefs.GetInt("Score",0).ToString();
 
-        Mag();
+        LoadUpgrades();
     }
 
     // Update is called once per frame
@@ -72,7 +72,7 @@ public class ShopScript : MonoBehaviour
                 antiRadarBuyBtn.SetActive(true);
             }
 
-            antiRadarTimerText.text = string.Format("Available now");
+            antiRadarTimerText.text = "Available now";
         }
 
         if (Global.antiradar)
@@ -123,18 +123,18 @@ public class ShopScript : MonoBehaviour
 
     public void BuyUP(int i)
     {
-        // The price comes from costStartValue, which Mag fills.
-        int  a = (int)costStartValue[i];
+        // The price comes from costStartValue, which LoadUpgrades fills.
+        int cost = (int)costStartValue[i];
         int score = PlayerPrefs.GetInt("Score", 0);
 
-        if (score >= a)
+        if (score >= cost)
         {
-            PlayerPrefs.SetInt("Score", score - a);
-            // The new level is the current slider value plus one. Mag then reloads sliders and
-            // prices.
+            PlayerPrefs.SetInt("Score", score - cost);
+            // The new level is the current slider value plus one. LoadUpgrades then reloads sliders
+            // and prices.
             PlayerPrefs.SetFloat("Svalue" + i, upSliders[i].value + 1);
             scoreText.text = score.ToString();
-            Mag();
+            LoadUpgrades();
 			LANRIDORFlurry.Instance.pSetEventKeyVal("BuyUP",i.ToString());
         }
     }
@@ -163,7 +163,7 @@ public class ShopScript : MonoBehaviour
         PlayerPrefs.SetInt("Radar", (int)antiRadarTimer);
     }
 
-    void Mag()
+    void LoadUpgrades()
     {
         for (int i = 0; i < upSliders.Length; i++)
         {
@@ -174,11 +174,10 @@ public class ShopScript : MonoBehaviour
         // many entries as upTextCost.
         for (int i = 0; i < upTextCost.Length; i++)
         {
-            float cost = 0;
             int value = (int)PlayerPrefs.GetFloat("Svalue" + i, 0) + 1;
             // cost = round((v^0.25)^(v/1.5) * 100) with v = level + 1. Level 0 gives 100, level 1
             // gives 126, level 2 gives 173.
-            cost += Mathf.Round(Mathf.Pow(Mathf.Pow(value,0.25f), value/1.5f) * 100);
+            float cost = Mathf.Round(Mathf.Pow(Mathf.Pow(value,0.25f), value/1.5f) * 100);
 
             costStartValue[i] = cost;
 
