@@ -66,7 +66,7 @@ public class Control : MonoBehaviour
 	void Start()
 	{
 		start = true;
-		ScoreText.GetComponent<Text>().text = gameObject.GetComponent<Game_Manager> ().playerInfo.Score.ToString();
+		ScoreText.GetComponent<Text>().text = GetComponent<Game_Manager> ().playerInfo.Score.ToString();
 		startPos = GameObject.Find("start").transform;
 		Gaz = GameObject.Find("gaz_btn").GetComponent<RCCUIController>();
 		Tormoz = GameObject.Find("tormoz_btn").GetComponent<RCCUIController>();
@@ -88,8 +88,7 @@ public class Control : MonoBehaviour
 		kppR_btn.SetActive (false);
 		GameObject go = GameObject.Find("Music_intro");
 		if(go != null){
-			Destroy(go.gameObject);
-			go = null;
+			Destroy(go);
 		}
 
 	}
@@ -194,7 +193,7 @@ public class Control : MonoBehaviour
 					player_detected.transform.localPosition = Vector3.zero;
 					player_detected.transform.localEulerAngles = Vector3.zero;
 					by_auto_btn.SetActive (false);
-					radio_source.GetComponent<AudioSource> ().Stop ();
+					radio_source.Stop ();
 					radiob = false;
 					car_body.GetComponent<MeshRenderer> ().enabled = true;
 					car_salon.SetActive (false);
@@ -226,7 +225,7 @@ public class Control : MonoBehaviour
 					player_detected.transform.localPosition = Vector3.zero;
 					player_detected.transform.localEulerAngles = Vector3.zero;
 					by_auto_btn.SetActive (false);
-					radio_source.GetComponent<AudioSource> ().Stop ();
+					radio_source.Stop ();
 					radiob = false;
 					car_body.GetComponent<MeshRenderer> ().enabled = true;
 					car_salon.SetActive (false);
@@ -448,11 +447,10 @@ public class Control : MonoBehaviour
 			if (Replay) {
 				Replay = false;
 
-				Game_Manager.LvlOpen progress = gameObject.GetComponent<Game_Manager> ().playerInfo;
-				int Level = progress.LevelCurrent;
+				int level = GetComponent<Game_Manager> ().playerInfo.LevelCurrent;
 
 				// Odd LevelCurrent values reload "level1" and even ones reload "level2".
-				if ((Level % 2) == 1) {
+				if ((level % 2) == 1) {
 					Application.LoadLevel ("level1");
 				} else {
 					Application.LoadLevel ("level2");
@@ -647,7 +645,7 @@ public class Control : MonoBehaviour
 		player_detected.transform.localPosition = Vector3.zero;
 		player_detected.transform.localEulerAngles = Vector3.zero;
 		by_auto_btn.SetActive (false);
-		radio_source.GetComponent<AudioSource> ().Stop ();
+		radio_source.Stop ();
 		radiob = false;
 		car_body.GetComponent<MeshRenderer> ().enabled = true;
 		car_salon.SetActive (false);
