@@ -50,21 +50,21 @@ public class CameraGUI : MonoBehaviour
     private void OnGUI()
     {
         //This creates the NextScene Button to allow you to move on to a different scene.
-        if (GUI.Button(new Rect(Screen.width / 2 / 2 / 2 / 2 / 2 / 2 / 2, 5, 125, 20), "Next Scene"))
+        if (GUI.Button(new Rect(Screen.width / 128, 5, 125, 20), "Next Scene"))
         {
             // nextScene must name a scene in the build. It defaults to empty.
             Application.LoadLevel(nextScene);
         }
         if(stats){
-            if (GUI.Button(new Rect(Screen.width / 2 / 2 / 2 / 2 / 2 / 2 / 2, 35, 200, 20), "# if nodes = " + x + ("")))
+            if (GUI.Button(new Rect(Screen.width / 128, 35, 200, 20), "# if nodes = " + x))
             {
                 //Just give the stats of how many Nodes are in the scene.
             }
-            if (GUI.Button(new Rect(Screen.width / 2 / 2 / 2 / 2 / 2 / 2 / 2, 65, 200, 20), "# if AI = " + y + ("")))
+            if (GUI.Button(new Rect(Screen.width / 128, 65, 200, 20), "# if AI = " + y))
             {
                 //Just give the stats of how many AI are in the scene.
             }
-            if (GUI.Button(new Rect(Screen.width / 2 / 2 / 2 / 2 / 2 / 2 / 2, 95, 200, 20), "Left click to spawn more AI"))
+            if (GUI.Button(new Rect(Screen.width / 128, 95, 200, 20), "Left click to spawn more AI"))
             {
                 //This button is just a "DUMMY" to let you know what you need to do to spawn more AI. :)
             }

@@ -43,7 +43,7 @@ public class Damage_car : MonoBehaviour
 			// so no ad or Busted panel is shown here.
 			health = 0;
 			GameObject flash = (GameObject)Instantiate(Resources.Load("Explosion", typeof(GameObject)));
-			flash.transform.position = new Vector3 (transform.position.x, transform.position.y, transform.position.z);
+			flash.transform.position = transform.position;
 			control.Pause = true;
 			Time.timeScale = 0;
 			control.end_menu.SetActive (true);

@@ -14,8 +14,8 @@ public class Death_player : MonoBehaviour
 	
 	// Update is called once per frame
 	void Update () {
-		// Casts avoid integer division, which would show 0 until health reaches full.
-		control.life_bar.fillAmount = (float)health / (float)healthMax;
+		// The cast avoids integer division, which would show 0 until health reaches full.
+		control.life_bar.fillAmount = (float)health / healthMax;
 		control.life_points.text = health.ToString();
 		// health must drop below 0, not just reach it. Destroying this component afterwards stops
 		// the check repeating.

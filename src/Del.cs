@@ -9,8 +9,7 @@ public class Del : MonoBehaviour
 	int t;
 	// Use this for initialization
 	void Start () {
-		t = 0
-			;
+		t = 0;
 	}
 	
 	void FixedUpdate () {

@@ -29,10 +29,10 @@ public class timerlvl8 : MonoBehaviour {
 			int min = (int)(i/60);
 			// Seconds under 10 get a leading zero; for example, 125.7 shows "Time: 2:05".
 			if ((int)(i - min*60) >= 10) {
-				text.text = "Time: " + (int)(i/60) + ":" + (int)(i - min * 60);
+				text.text = "Time: " + min + ":" + (int)(i - min * 60);
 			}
 			else{
-				text.text = "Time: " + (int)(i/60) + ":0" + (int)(i - min * 60);
+				text.text = "Time: " + min + ":0" + (int)(i - min * 60);
 			}
 			// Reaching zero counts as a win; updateon stops it firing again on later frames.
 			if (updateon && i<=0) {
